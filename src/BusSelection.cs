@@ -26,6 +26,7 @@ public class BusSelection : MonoBehaviour {
 		//bus preference to set initial body material/texture of the car
 		m.mainTexture = texture [0];
 		index = 0;
+		PlayerPrefs.SetInt ("bus", index);
 		b_select.SetActive (true);
 		Lock.SetActive (false);
 		b_shop.SetActive (false);
