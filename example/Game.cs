@@ -22,11 +22,10 @@ public static class Game
 		Settle();
 	}
 
-	/// <summary>Two frames, so that a scene asked for is loaded and its scripts have started.</summary>
+	/// <summary>Three frames, so that a scene asked for is loaded and its level's scripts have started.</summary>
 	static void Settle()
 	{
-		Host.Step(Frame);
-		Host.Step(Frame);
+		for (int i = 0; i < 3; i++) Host.Step(Frame);
 	}
 
 	public static string Do(string line)

@@ -9,17 +9,16 @@ public class MenuTests
 	[Fact]
 	public void MenuOpensWithSoundStateControlModeSplashAndBanner()
 	{
-		Main.soundOff = true;
-		Main.tilt = true;
 		int splashes = StartApp.StartAppWrapper.splashesShown;
 		Open("Main");
-		Assert.True(Shown("mute") && !Shown("unmute") && AudioListener.pause);
-		Assert.True(Main.button && !Main.tilt && !Main.steer);
+		Assert.True(Shown("unmute") && !Shown("mute") && !AudioListener.pause);
 		Assert.Equal(splashes + 1, StartApp.StartAppWrapper.splashesShown);
 		Assert.True(Banner("mainAd"));
-		Main.soundOff = false;
-		Open("Main");
-		Assert.True(Shown("unmute") && !Shown("mute") && !AudioListener.pause);
+		Main.soundOff = true;
+		Main.tilt = true;
+		Game.Start("Main");
+		Assert.True(Shown("mute") && !Shown("unmute") && AudioListener.pause);
+		Assert.True(Main.button && !Main.tilt && !Main.steer);
 	}
 
 	[Fact]
@@ -63,7 +62,6 @@ public class MenuTests
 	[Fact]
 	public void SoundPausesAndComesBackAcrossScenes()
 	{
-		Main.soundOff = false;
 		Open("Main");
 		Do("unmute");
 		Assert.True(AudioListener.pause && Shown("mute"));
@@ -167,7 +165,7 @@ public class MenuTests
 		Assert.Equal(0, PlayerPrefs.GetInt("LevelStart"));
 		Assert.True(Shown("Loading") && Banner("ads") && !Banner("levelAd"));
 		Assert.Equal(shown + 1, Admob.Instance().interstitialsShown);
-		Do("wait 3.9");
+		Do("wait 3.8");
 		Assert.Equal("Levels", Host.scene);
 		Do("wait 0.1");
 		Assert.Equal("Gameplay", Host.scene);

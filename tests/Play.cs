@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using admob;
 using UnityEngine;
 using Xunit;
@@ -14,7 +15,9 @@ static class Play
 		PlayerPrefs.DeleteAll();
 		foreach (var (key, value) in stored) PlayerPrefs.SetInt(key, value);
 		Time.timeScale = 1;
-		GameManager.load = false;
+		// A new run: every script's static flag is false again.
+		foreach (var flag in typeof(GameManager).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static)).Where(f => f.FieldType == typeof(bool)))
+			flag.SetValue(null, false);
 		Admob.Instance().banners.Clear();
 		Game.Start(scene);
 		return Game.Screen();
