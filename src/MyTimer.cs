@@ -88,7 +88,7 @@ public class MyTimer : MonoBehaviour
 	{
 		if (time && myCoolTimer > 0) 
 		{
-			myCoolTimer -= Time.deltaTime;
+			myCoolTimer = Mathf.Max (myCoolTimer - Time.deltaTime, 0f);
 			min = Mathf.FloorToInt (myCoolTimer/60);
 			// For example, 125.7 seconds gives min 2 and sec 5, shown as "2:05".
 			sec = Mathf.FloorToInt (myCoolTimer%60);

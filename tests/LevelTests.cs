@@ -206,6 +206,7 @@ public class LevelTests
 		Assert.False(Shown("fail_Panel"));
 		Do("wait 0.2");
 		Assert.True(Shown("fail_Panel") && Time.timeScale == 0 && Banner("panel3"));
+		Assert.Equal("0:00", Find("timerText").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Equal(heyzap + 1, HZInterstitialAd.shown);
 		Do("wait 1", "Restart");
 		Assert.True(Time.timeScale == 1 && !Shown("fail_Panel"));
