@@ -48,7 +48,9 @@ public static class Game
 	{
 		var ui = GameObject.Find(name)?.GetComponent<Ui>();
 		if (ui?.click == null || ui.cover?.activeInHierarchy == true || GameObject.Find("Loading") != null) return false;
-		ui.click();
+		// As in the engine, a script's exception is written out and play goes on.
+		try { ui.click(); }
+		catch (Exception e) { Debug.Log(e); }
 		return true;
 	}
 
@@ -83,6 +85,8 @@ public static class Game
 		if (bus != null) s.AppendLine("bus: " + bus.transform.position + (bus.GetComponent<Rigidbody>().isKinematic ? " held" : ""));
 		s.AppendLine($"paint: {Scenes.busPaint.mainTexture?.name}  sound: {(AudioListener.pause ? "paused" : "on")}  cash: {PlayerPrefs.GetInt("Cash")}");
 		s.AppendLine($"ads shown: admob {Admob.Instance().interstitialsShown}, unity {UnityEngine.Advertisements.Advertisement.shown}, heyzap {Heyzap.HZInterstitialAd.shown}, startapp {StartApp.StartAppWrapper.adsShown}");
+		foreach (var agent in on.Select(g => g.GetComponent<NavMeshAgent>()).Where(a => a?.destination != null))
+			s.AppendLine(agent.gameObject.name + " heads for " + agent.destination);
 		if (Application.lastOpened != null) s.AppendLine("last opened: " + Application.lastOpened);
 		if (AndroidJavaObject.lastStarted != null) s.AppendLine("last shared: " + AndroidJavaObject.lastStarted.className);
 		if (Social.reports.Count > 0) s.AppendLine("last achievement: " + Social.reports.Last());

@@ -89,12 +89,12 @@ public static class Scenes
 		return t;
 	}
 
-	static T Add<T>(GameObject g, Type script, params (string field, object value)[] fields)
+	/// <summary>Adds a script and sets its fields, private ones too, as the inspector does.</summary>
+	static void Add(GameObject g, Type script, params (string field, object value)[] fields)
 	{
 		var c = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(g, null);
 		foreach (var (field, value) in fields)
 			script.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(c, value);
-		return (T)c;
 	}
 
 	/// <summary>An inactive panel with buttons that call the game's OnClickCall by their names.</summary>
@@ -174,7 +174,7 @@ public static class Scenes
 		timer.fail_Panel = Panel("fail_Panel", game, "Restart", "MainMenu");
 		game.cashText = Label("cashText");
 		timer.timerText = Label("timerText");
-		game.coins = Make("coins");
+		game.coins = Button("coins", null);
 		game.coins.AddComponent<Animation>();
 		game.coins.SetActive(false);
 		game.m = busPaint;
@@ -218,14 +218,14 @@ public static class Scenes
 				{
 					pupils[k] = Make("Pupil", level.transform, new Vector3(4, 0, z + k));
 					pupils[k].AddComponent<Animator>();
-					Add<MonoBehaviour>(pupils[k], walker, ("points", new[] {
+					Add(pupils[k], walker, ("points", new[] {
 						Make("Curb", level.transform, new Vector3(2, 0, z - 2)), Make("Seat", bus.transform, new Vector3(0.5f * k, 0, 0)) }));
 					pupils[k].AddComponent<CompleteStudentsWaypoints>().enabled = false;
 					pupils[k].AddComponent<Level5StudentsCom>().enabled = false;
 					aboard.Add((pupils[k], walker));
 				}
 				allPupils.AddRange(pupils);
-				Add<MonoBehaviour>(stop, script, (PupilsField[script], pupils));
+				Add(stop, script, (PupilsField[script], pupils));
 				continue;
 			}
 			var fields = new List<(string, object)>();
@@ -245,7 +245,7 @@ public static class Scenes
 				}
 				fields.Add((field, single ? group.FirstOrDefault() : group));
 			}
-			Add<MonoBehaviour>(stop, script, fields.ToArray());
+			Add(stop, script, fields.ToArray());
 		}
 		if (n == 0) Sights(level.transform);
 		level.SetActive(false);
@@ -273,8 +273,8 @@ public static class Scenes
 		var road1 = Make("Road1", level);
 		road1.AddComponent<Renderer>();
 		road1.AddComponent<ChangeTextureOffset1>();
-		var hint = Make("Hint", level);
-		Add<TimedObjectDestructor>(hint, typeof(TimedObjectDestructor), ("m_TimeOut", 5f), ("m_DetachChildren", true));
+		var hint = Button("Hint", null, level);
+		Add(hint, typeof(TimedObjectDestructor), ("m_TimeOut", 5f), ("m_DetachChildren", true));
 		Make("Arrow", hint.transform);
 	}
 }
