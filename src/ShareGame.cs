@@ -41,9 +41,9 @@ public class ShareGame : MonoBehaviour {
 			"/Screenshot.png");
 		Texture2D image = www.texture;
 		byte[] dataToSave = screenTexture.EncodeToPNG();
-		// "image" has no date format specifiers in it, so every capture overwrites the same file.
+		// "'image'" is quoted, so no date format specifier is read in it and every capture overwrites the same file.
 		string destination = Path.Combine(Application.persistentDataPath,
-			System.DateTime.Now.ToString("image")+".png");
+			System.DateTime.Now.ToString("'image'")+".png");
 		File.WriteAllBytes(destination,dataToSave);
 
 		// AndroidJavaClass only works on a device, so the editor only saves the file.

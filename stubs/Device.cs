@@ -130,8 +130,7 @@ namespace UnityEngine
 
 	public class WWW
 	{
-		public readonly string url;
-		public WWW(string url) { this.url = url; }
+		public WWW(string url) { }
 		public Texture2D texture => new Texture2D(0, 0, TextureFormat.RGB24, false);
 	}
 

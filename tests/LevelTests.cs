@@ -339,6 +339,7 @@ public class LevelTests
 		Assert.Contains(intent.calls, c => (string)c[0] == "setAction" && (string)((object[])c[1])[0] == "ACTION_SEND");
 		var stream = (object[])intent.calls.Single(c => (string)c[0] == "putExtra" && (string)((object[])c[1])[0] == "EXTRA_STREAM")[1];
 		string file = (string)((object[])((AndroidJavaObject)stream[1]).calls[0][1])[0];
+		Assert.Equal("file://" + Path.Combine(Application.persistentDataPath, "image.png"), file);
 		var png = File.ReadAllBytes(file.Substring("file://".Length));
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take(4));
 		Assert.Equal(Screen.width, (png[16] << 24) | (png[17] << 16) | (png[18] << 8) | png[19]);
