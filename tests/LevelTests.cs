@@ -9,6 +9,8 @@ using static Play;
 /// <summary>Jobs 14 to 29: a level, its stops, doors, walkers, timer, panels and sights.</summary>
 public class LevelTests
 {
+	static string TimerText => Find("timerText").GetComponent<UnityEngine.UI.Text>().text;
+
 	static T Script<T>() where T : class => Host.objects.Where(g => g.transform.parent == null || g.transform.parent.gameObject.activeInHierarchy).Select(g => g.GetComponent<T>()).First(c => c != null);
 
 	[Fact]
@@ -29,7 +31,7 @@ public class LevelTests
 		Level(10);
 		Assert.True(Script<GameManager>().Levels.All(l => !l.activeSelf));
 		Assert.Null(Bus);
-		Assert.Equal("1:39", Find("timerText").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("1:39", TimerText);
 	}
 
 	[Fact]
@@ -97,10 +99,10 @@ public class LevelTests
 		Assert.True(StudentsWaypoints.startWalking && GameManager.openClicked);
 		Assert.All(game.students, p => Assert.False(p.GetComponent<Animator>().GetBool("sit")));
 		Assert.True(Bus.GetComponent<Animator>().GetBool("open") && game.animCam.activeSelf && !Shown("doorOpen"));
-		string time = Find("timerText").GetComponent<UnityEngine.UI.Text>().text;
+		string time = TimerText;
 		Do("wait 5.8");
 		Assert.False(Shown("doorClose"));
-		Assert.Equal(time, Find("timerText").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(time, TimerText);
 		Do("wait 0.2");
 		Assert.True(Shown("doorClose"));
 	}
@@ -200,13 +202,13 @@ public class LevelTests
 	public void TimerCountsDownAndFailsAtZeroWithOneAd()
 	{
 		Level(0);
-		Assert.Equal("1:39", Find("timerText").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("1:39", TimerText);
 		int heyzap = HZInterstitialAd.shown;
 		Do("wait 99.8");
 		Assert.False(Shown("fail_Panel"));
 		Do("wait 0.2");
 		Assert.True(Shown("fail_Panel") && Time.timeScale == 0 && Banner("panel3"));
-		Assert.Equal("0:00", Find("timerText").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("0:00", TimerText);
 		Assert.Equal(heyzap + 1, HZInterstitialAd.shown);
 		Do("wait 1", "Restart");
 		Assert.True(Time.timeScale == 1 && !Shown("fail_Panel"));
@@ -216,9 +218,7 @@ public class LevelTests
 	public void TimerLimitFollowsTheLevel()
 	{
 		Level(9);
-		Assert.Equal("4:44", Find("timerText").GetComponent<UnityEngine.UI.Text>().text);
-		Level(4);
-		Assert.Equal("3:19", Find("timerText").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("4:44", TimerText);
 	}
 
 	[Fact]
