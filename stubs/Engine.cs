@@ -46,7 +46,7 @@ namespace UnityEngine
 		{
 			var c = new T { gameObject = this };
 			components.Add(c);
-			if (!Host.building && activeInHierarchy) Host.Wake(this);
+			Host.Wake(this);
 			return c;
 		}
 
@@ -289,7 +289,7 @@ namespace UnityEngine
 		internal static void Resume(Routine r)
 		{
 			routines.Remove(r);
-			if (r.owner.gameObject.destroyed || !objects.Contains(r.owner.gameObject)) return;
+			if (!objects.Contains(r.owner.gameObject)) return;
 			if (r.method != null) { Call(r.owner, r.method); return; }
 			try
 			{
