@@ -86,10 +86,11 @@ public class Main : MonoBehaviour {
 			}
 			Loading.SetActive (true);
 		} 
-		// After 5 seconds, the native banner is restored once and the rectangle banner is removed.
+		// After 5 seconds, the native banner that the return flow took off is restored once and the
+		// rectangle banner is removed.
 		if (timer <= 0)
 		{
-			if (mainOnce) 
+			if (mainOnce && !once) 
 			{
 				Admob.Instance ().showNativeBannerRelative (new AdSize( 300, 260),
 					AdPosition.TOP_RIGHT, 0, "ADMOB_NATIVE_ID_MAIN", "mainAd");

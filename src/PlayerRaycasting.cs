@@ -27,14 +27,14 @@ public class PlayerRaycasting : MonoBehaviour {
 		Vector3 fwd = transform.TransformDirection (Vector3.forward) * 10;
 		Debug.DrawRay (transform.position, fwd, Color.green);
 
-		// deploy is never set to true, so a new coroutine starts on every frame that the Player is
-		// hit.
+		// deploy is set while the cars are held, so a hit starts no new coroutine until they move again.
 		if (!deploy && Physics.Raycast (transform.position, fwd, out hit)) 
 		{
 			float dist = hit.distance;
 
 			if (hit.collider.gameObject.tag == "Player")
 			{
+				deploy = true;
 				StartCoroutine ("CarsMoving");
 			}
 		}
@@ -55,6 +55,7 @@ public class PlayerRaycasting : MonoBehaviour {
 		Car2.GetComponent<WayPoints> ().enabled = true;
 		Car3.GetComponent<WayPoints> ().enabled = true;
 		Car4.GetComponent<WayPoints> ().enabled = true;
+		deploy = false;
 	}
 
 

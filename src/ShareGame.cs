@@ -41,6 +41,8 @@ public class ShareGame : MonoBehaviour {
 			"/Screenshot.png");
 		Texture2D image = www.texture;
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy (screenTexture);
+		Destroy (image);
 		// "'image'" is quoted, so no date format specifier is read in it and every capture overwrites the same file.
 		string destination = Path.Combine(Application.persistentDataPath,
 			System.DateTime.Now.ToString("'image'")+".png");
@@ -64,7 +66,7 @@ public class ShareGame : MonoBehaviour {
 				intentClass.GetStatic<string>("EXTRA_TEXT"),"Come, Compete Interesting Levels of 'School Bus Simulator 2018' with me and Beat my High Score \nSchool Bus Simulator 2018" +"\n"+ "https://play.google.com/store/apps/details?id=com.ms.school.bus.driving.offroad");
 			intentObject.Call<AndroidJavaObject>("putExtra",
 				intentClass.GetStatic<string>("EXTRA_SUBJECT"),"Can you do that?");
-			intentObject.Call<AndroidJavaObject>("setType","image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType","image/png");
 			AndroidJavaClass unity = new AndroidJavaClass
 				("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>(

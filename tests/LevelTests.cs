@@ -304,6 +304,10 @@ public class LevelTests
 		float z = car.transform.position.z;
 		Do("wait 1");
 		Assert.True(car.transform.position.z < z);
+		// The bus stands in the ray: the cars stay held, with one pause at a time.
+		Bus.transform.position = new Vector3(0, 0, 15);
+		Do("wait 10");
+		Assert.False(car.GetComponent<WayPoints>().enabled);
 	}
 
 	[Fact]
