@@ -30,8 +30,6 @@ public class PlayerRaycasting : MonoBehaviour {
 		// deploy is set while the cars are held, so a hit starts no new coroutine until they move again.
 		if (!deploy && Physics.Raycast (transform.position, fwd, out hit)) 
 		{
-			float dist = hit.distance;
-
 			if (hit.collider.gameObject.tag == "Player")
 			{
 				deploy = true;
