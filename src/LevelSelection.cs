@@ -106,12 +106,12 @@ public class LevelSelection : MonoBehaviour {
 
 
 	/// <summary>
-	/// OnClickCall is the zero-based level index; it is saved as "LevelStart", which MyTimer reads
+	/// level is the zero-based level index; it is saved as "LevelStart", which MyTimer reads
 	/// to set the time limit. Values outside 0 to 9 do nothing.
 	/// </summary>
-	public void Levels(int OnClickCall)
+	public void Levels(int level)
 	{
-		switch (OnClickCall)
+		switch (level)
 		{
 		case 0:
 			// The bottom banner is swapped for a medium rectangle while loading; the two use
