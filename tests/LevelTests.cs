@@ -6,7 +6,7 @@ using Heyzap;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 14 to 29: a level, its stops, doors, walkers, timer, panels and sights.</summary>
+/// <summary>A level, its stops, doors, walkers, timer, panels and sights.</summary>
 public class LevelTests
 {
 	static string TimerText => Find("timerText").GetComponent<UnityEngine.UI.Text>().text;

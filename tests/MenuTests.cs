@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 1 to 13: the main menu, the paint shop and the level select.</summary>
+/// <summary>The main menu, the paint shop and the level select.</summary>
 public class MenuTests
 {
 	[Fact]
